@@ -73,10 +73,10 @@ namespace UnityEngine {
             return component;
         }
 
-        // Calls the named method, private too, on each script of this object.
+        // Calls the named method on each script of this object.
         public void SendMessage(string method) {
             foreach (Component component in components.ToList()) {
-                component.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, null);
+                PlayerLoop.Call(component, method);
             }
         }
 
@@ -250,7 +250,8 @@ namespace UnityEngine {
             }
         }
 
-        static void Call(MonoBehaviour script, string method) {
+        // Calls a script's own method by name, private too, as the engine and SendMessage do.
+        internal static void Call(Component script, string method) {
             script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(script, null);
         }
     }
