@@ -29,6 +29,7 @@ public class GameController : MonoBehaviour {
     public int enemyKilled;
     public bool missionCompleted;
     public bool missionFailed;
+    private bool completeStarted;
 
     public static int missionNumber = 1;
 
@@ -74,7 +75,9 @@ public class GameController : MonoBehaviour {
         }
 
         // The complete screen appears 3 seconds after the kill target is reached.
-        if (enemyKilled >= enemiesToKill) {
+        // One wait is enough; one a frame would pile up once time is frozen.
+        if (enemyKilled >= enemiesToKill && !completeStarted) {
+            completeStarted = true;
             StartCoroutine(waitForMissionComplete());
         }
 
@@ -99,7 +102,7 @@ public class GameController : MonoBehaviour {
             pauseBG.SetActive(true);
             missionFailedBar.SetActive(true);
             missionDescription.SetActive(true);
-            missionNextBtn.SetActive(true);
+            missionNextBtn.SetActive(false);
             missionMenuBtn.SetActive(true);
             missionRetryBtn.SetActive(true);
 

@@ -6,6 +6,7 @@ public class PlayerScript : MonoBehaviour {
     public int health = 100;
     public int score;
     private float waitTime;
+    private bool failStarted;
 
     public GameObject healthBar;
     private UISprite healthBarSprite;
@@ -29,7 +30,9 @@ public class PlayerScript : MonoBehaviour {
         }
 
         // The mission fails 3 seconds after health reaches zero.
-        if (health <= 0) {
+        // One wait is enough; one a frame would pile up once time is frozen.
+        if (health <= 0 && !failStarted) {
+            failStarted = true;
             StartCoroutine(waitForMissionComplete());
         }
     }

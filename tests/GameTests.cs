@@ -93,6 +93,7 @@ public class GameTests {
         AssertShown(false, "Mission Failed Bar");
         Program.Run("wait 0.2");
         AssertShown(true, "Mission Failed Bar", "Mission Replay Button");
+        AssertShown(false, "Mission Next Button");
         Assert.Equal(0, Time.timeScale);
     }
 
