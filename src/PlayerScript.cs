@@ -33,11 +33,11 @@ public class PlayerScript : MonoBehaviour {
         // One wait is enough; one a frame would pile up once time is frozen.
         if (health <= 0 && !failStarted) {
             failStarted = true;
-            StartCoroutine(waitForMissionComplete());
+            StartCoroutine(waitForMissionFailed());
         }
     }
 
-    IEnumerator waitForMissionComplete() {
+    IEnumerator waitForMissionFailed() {
         yield return new WaitForSeconds(3);
         controller.missionFailed = true;
     }
