@@ -52,11 +52,11 @@ public class GameController : MonoBehaviour {
             GameObject.Find("MP5KA4").GetComponent<AudioSource>().enabled = false;
         }
 
-        // For waves 1 to 10 the target is ten times the wave, e.g. wave 3 needs 36 - 6 = 30 kills.
+        // For waves 1 to 10 the target is ten times the wave, e.g. wave 3 needs 30 kills.
         // Past wave 10, enemiesToKill keeps its Inspector value.
         for (int i = 1; i <= 10;i++) {
             if (missionNumber == i) {
-                enemiesToKill = missionNumber * 12 - missionNumber * 2;
+                enemiesToKill = missionNumber * 10;
             } 
         }
 
