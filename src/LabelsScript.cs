@@ -25,7 +25,7 @@ public class LabelsScript : MonoBehaviour {
         }
 
         if (gameObject.name == "TimeLabel") {
-            gameObject.GetComponent<UILabel>().text = "" + GameObject.Find("GeneralScripts").GetComponent<TimerScript>().time; 
+            gameObject.GetComponent<UILabel>().text = "" + timer.time; 
         }
 
         if (gameObject.name == "Mission Description") {
